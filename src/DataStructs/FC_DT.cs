@@ -1,5 +1,4 @@
 using System;
-using CitizenPortalLib.Utility;
 namespace CitizenPortalLib.DataStructs
 {
     /// <summary>
