@@ -181,12 +181,14 @@ namespace CitizenPortalLib.DAL
             m_DataBase = Factory.Create(ConnectionString);
 
             // Stores the status reply twice over: the caller's AppID, registration number and
-            // contact are sent together with the parsed fields of the result. JsonData and
-            // objReply are accepted but are not sent to the procedure.
+            // contact, and the raw JsonData and objReply, are sent together with the parsed fields
+            // of the result.
             DbCommand Command = m_DataBase.GetStoredProcCommand("InsertRIViewStatusDataSP");
             m_DataBase.AddInParameter(Command, "@AppID", DbType.AnsiString, AppID);
             m_DataBase.AddInParameter(Command, "@CPGRAMSRegNo", DbType.AnsiString, RegNo);
             m_DataBase.AddInParameter(Command, "@EmailOrMobile", DbType.AnsiString, EmailOrMobile);
+            m_DataBase.AddInParameter(Command, "@JsonData", DbType.AnsiString, JsonData);
+            m_DataBase.AddInParameter(Command, "@Reply", DbType.AnsiString, objReply);
             // Every field of the status result, including dates and the rating, is sent as
             // AnsiString. The procedure must convert these itself, and characters outside the
             // server's non-Unicode code page may not survive.
