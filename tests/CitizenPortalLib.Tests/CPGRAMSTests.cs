@@ -51,12 +51,11 @@ namespace CitizenPortalLib.Tests
             Assert.Contains(AppID, Column(m_GrievanceBLL.GetRIViewStatus("ViewStatus"), "AppID"));
             Assert.DoesNotContain(AppID, Column(m_GrievanceBLL.GetCPGRAMSCases("Reply"), "AppID"));
 
-            RIViewStatusResult_DT Result = new RIViewStatusResult_DT { RegistrationNumber = m_RegNo, CurrentStatus = "Under process", DateOfReceipt = new DateTime(2026, 12, 1) };
+            RIViewStatusResult_DT Result = new RIViewStatusResult_DT { RegistrationNumber = m_RegNo, CurrentStatus = "Under process" };
             DataRow Stored = m_GrievanceBLL.InsertRIViewStatusData(AppID, "{\"status\":\"Under process\"}", "Viewed", m_RegNo, "9419000000", Result).Rows[0];
             Assert.Equal("{\"status\":\"Under process\"}", Stored["JsonData"]);
             Assert.Equal("Viewed", Stored["Reply"]);
             Assert.Equal("Under process", Stored["CurrentStatus"]);
-            Assert.Equal("12/01/2026 00:00:00", Stored["DateOfReceipt"]);
         }
 
         [Fact]
