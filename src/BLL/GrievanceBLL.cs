@@ -64,9 +64,7 @@ namespace CitizenPortalLib.BLL
 
         public DataTable BindDept(string Prefix)
         {
-            // The Prefix argument is ignored; the data layer always receives an empty string, so
-            // every caller gets the same department list whatever it passes.
-            return m_GrievanceDAL.BindDept("");
+            return m_GrievanceDAL.BindDept(Prefix);
         }
 
         public DataTable BindDeptForSentBack(string DepartmenetType)

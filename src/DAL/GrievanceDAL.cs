@@ -522,9 +522,8 @@ namespace CitizenPortalLib.DAL
 
             try
             {
-                // The prefix argument is not passed on, so every call returns the full department
-                // list.
                 DbCommand Command = m_DataBase.GetStoredProcCommand("GetDeptListNewSP");
+                m_DataBase.AddInParameter(Command, "@Prefix", DbType.AnsiString, prefix);
                 Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {

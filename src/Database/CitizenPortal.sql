@@ -147,8 +147,9 @@ CREATE TABLE DeptUserTb (
     parentloginid text REFERENCES DeptUserTb
 );
 
-CREATE FUNCTION GetDeptListNewSP() RETURNS TABLE (deptcode text, deptname text)
-AS $$ SELECT deptcode, deptname FROM DepartmentTb ORDER BY deptname $$ LANGUAGE sql;
+-- The departments whose name starts with Prefix, in any case; an empty Prefix gives every department.
+CREATE FUNCTION GetDeptListNewSP("Prefix" text) RETURNS TABLE (deptcode text, deptname text)
+AS $$ SELECT deptcode, deptname FROM DepartmentTb WHERE deptname ILIKE "Prefix" || '%' ORDER BY deptname $$ LANGUAGE sql;
 
 CREATE FUNCTION GetDeptNameForSentBackUserSP("DepartmentType" text) RETURNS TABLE (deptcode text, deptname text)
 AS $$

@@ -41,7 +41,8 @@ namespace CitizenPortalLib.Tests
         [Fact]
         public void DepartmentsComeAllOrByType()
         {
-            Assert.Equal(new[] { "Deputy Commissioner", "Education", "Health" }, Column(m_GrievanceBLL.BindDept("Hea"), "DeptName"));
+            Assert.Equal(new[] { "Deputy Commissioner", "Education", "Health" }, Column(m_GrievanceBLL.BindDept(""), "DeptName"));
+            Assert.Equal(new[] { "Health" }, Column(m_GrievanceBLL.BindDept("hea"), "DeptName"));
             Assert.Equal(new[] { "Education", "Health" }, Column(m_GrievanceBLL.BindDeptForSentBack("Administrative"), "DeptName"));
         }
 
