@@ -27,7 +27,7 @@ namespace CitizenPortalLib.DAL
             try
             {
                 DbCommand Command = m_DataBase.GetStoredProcCommand("GetStateSP");
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     // Load reads the whole result before the finally block closes the reader, so
@@ -60,7 +60,7 @@ namespace CitizenPortalLib.DAL
                 // The language id is fixed at 1 for every call. The integer is sent as an
                 // AnsiString parameter, so the procedure receives the text "1".
                 m_DataBase.AddInParameter(Command, "@LangID", DbType.AnsiString, 1);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader);
@@ -86,7 +86,7 @@ namespace CitizenPortalLib.DAL
             {
                 DbCommand Command = m_DataBase.GetStoredProcCommand("GetDCUserSP");
                 m_DataBase.AddInParameter(Command, "@Department", DbType.AnsiString, Department);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     // Result sets are named in the order the procedure returns them: the first
@@ -124,7 +124,7 @@ namespace CitizenPortalLib.DAL
             // because this case query can run long. The same value is used by the other methods
             // that call GetCPGRAMSCasesSP with a timeout.
             Command.CommandTimeout = 300;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -144,7 +144,7 @@ namespace CitizenPortalLib.DAL
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
             Command.CommandTimeout = 300;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -166,7 +166,7 @@ namespace CitizenPortalLib.DAL
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
             Command.CommandTimeout = 300;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -214,7 +214,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -234,7 +234,7 @@ namespace CitizenPortalLib.DAL
                 DbCommand Command = m_DataBase.GetStoredProcCommand("GetJKDistrictSP");
                 // Returns the districts that belong to the given region code.
                 m_DataBase.AddInParameter(Command, "@RegionCode", DbType.AnsiString, RegionCode);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader);
@@ -262,7 +262,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -286,7 +286,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -306,7 +306,7 @@ namespace CitizenPortalLib.DAL
                 // Looks up the district code(s) linked to a department user's login.
                 DbCommand Command = m_DataBase.GetStoredProcCommand("GetDeptUserDistrictCodeSP");
                 m_DataBase.AddInParameter(Command, "@LoginID", DbType.AnsiString, LoginID);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader);
@@ -336,7 +336,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -358,7 +358,7 @@ namespace CitizenPortalLib.DAL
                 // Uses the same fixed language id 1 as the district lookup, so blocks and
                 // districts come back in the same language.
                 m_DataBase.AddInParameter(Command, "@LangID", DbType.AnsiString, 1);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader);
@@ -386,7 +386,7 @@ namespace CitizenPortalLib.DAL
                 m_DataBase.AddInParameter(Command, "@SubDistrictCode", DbType.AnsiString, SubDistrictCode);
                 // Uses the same fixed language id 1 as the block and district lookups.
                 m_DataBase.AddInParameter(Command, "@LangID", DbType.AnsiString, 1);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader);
@@ -419,7 +419,7 @@ namespace CitizenPortalLib.DAL
                 m_DataBase.AddInParameter(Command, "@Role", DbType.AnsiString, Role);
                 m_DataBase.AddInParameter(Command, "@DistrictCode", DbType.AnsiString, DistrictCode);
 
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader, LoadOption.OverwriteChanges, "SubUserDetails");
@@ -450,7 +450,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -470,7 +470,7 @@ namespace CitizenPortalLib.DAL
                 DbCommand Command = m_DataBase.GetStoredProcCommand("GetGrievanceDataSP");
                 m_DataBase.AddInParameter(Command, "@ServiceID", DbType.AnsiString, ServiceID);
                 m_DataBase.AddInParameter(Command, "@AppID", DbType.AnsiString, AppID);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     // The first result set is loaded as "AppDetails". Any further result sets are
@@ -498,7 +498,7 @@ namespace CitizenPortalLib.DAL
             {
                 // Runs the SMS job procedure and returns whatever rows it selects for sending.
                 DbCommand Command = m_DataBase.GetStoredProcCommand("SendSMSJOBSP");
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader);
@@ -524,7 +524,7 @@ namespace CitizenPortalLib.DAL
             {
                 DbCommand Command = m_DataBase.GetStoredProcCommand("GetDeptListNewSP");
                 m_DataBase.AddInParameter(Command, "@Prefix", DbType.AnsiString, prefix);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader);
@@ -549,10 +549,8 @@ namespace CitizenPortalLib.DAL
             try
             {
                 DbCommand Command = m_DataBase.GetStoredProcCommand("GetDeptNameForSentBackUserSP");
-                // The cast to object has no effect, because AddInParameter already takes the value
-                // as object.
-                m_DataBase.AddInParameter(Command, "@DepartmentType", DbType.AnsiString, (object)DepartmenetType);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                m_DataBase.AddInParameter(Command, "@DepartmentType", DbType.AnsiString, DepartmenetType);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     PersonaData.Load(Reader);
@@ -583,7 +581,7 @@ namespace CitizenPortalLib.DAL
                 string SelectQuery = "SELECT DISTINCT GrievanceType FROM dbo.GrievanceFormTb WHERE ISNULL(GrievanceType,NULL)<>'' ORDER BY GrievanceType";
 
                 Command = m_DataBase.GetSqlStringCommand(SelectQuery);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     Data.Load(Reader);
@@ -609,7 +607,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -632,7 +630,7 @@ namespace CitizenPortalLib.DAL
                 string SelectQuery = "SELECT DISTINCT Region FROM dbo.GrievanceFormTb WHERE ISNULL(Region,NULL)<>'' ORDER BY Region";
 
                 Command = m_DataBase.GetSqlStringCommand(SelectQuery);
-                Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+                Reader = m_DataBase.ExecuteReader(Command);
                 if (Reader != null)
                 {
                     Data.Load(Reader);
@@ -660,7 +658,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -682,7 +680,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -700,7 +698,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -721,7 +719,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -741,7 +739,7 @@ namespace CitizenPortalLib.DAL
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
             Command.CommandTimeout = 300;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -765,7 +763,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -790,7 +788,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -810,7 +808,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -829,7 +827,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -853,7 +851,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -873,7 +871,7 @@ namespace CitizenPortalLib.DAL
 
             DataTable CommonData = new DataTable();
             IDataReader Reader = null;
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
@@ -897,7 +895,7 @@ namespace CitizenPortalLib.DAL
             IDataReader Reader = null;
             // This call has no CommandTimeout override, unlike the other GetCPGRAMSCasesSP
             // callers, so it runs with the default timeout.
-            Reader = (IDataReader)m_DataBase.ExecuteReader(Command);
+            Reader = m_DataBase.ExecuteReader(Command);
             if (Reader != null)
             {
                 CommonData.Load(Reader);
