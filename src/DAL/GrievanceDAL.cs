@@ -109,7 +109,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable GetDataForConfirmReceipt(string Flag)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Shares GetCPGRAMSCasesSP with GetRIViewStatus, GetCPGRAMSCases and
@@ -135,7 +134,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable GetRIViewStatus(string Flag)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             DbCommand Command = m_DataBase.GetStoredProcCommand("GetCPGRAMSCasesSP");
@@ -155,7 +153,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable GetGrievanceMovement(string Flag, string AppID)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Flag chooses which movement query the procedure runs for the given AppID.
@@ -177,7 +174,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable InsertRIViewStatusData(string AppID, string JsonData, string objReply,string RegNo,string EmailOrMobile, DataStructs.RIViewStatusResult_DT p_RIViewStatusResult_DT)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Stores the status reply twice over: the caller's AppID, registration number and
@@ -273,7 +269,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable SaveGrievanceMovementResponse(string AppID, string RegNo, string Request, string Response)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Logs the raw request and response text of a movement exchange against both the local
@@ -324,7 +319,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable UpdateRIStatus(string AppID, string IsSent, string RIStatus)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Marks whether the reply for AppID has been sent and records its status. Both values
@@ -600,7 +594,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable GetConstituency()
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             DbCommand Command = m_DataBase.GetStoredProcCommand("GetConstituencySP");
@@ -669,7 +662,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable ConfirmReceipt(string RegNo, string Status)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Records the receipt status against the national registration number rather than the
@@ -691,7 +683,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable GetGrievanceTypes()
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             DbCommand Command = m_DataBase.GetStoredProcCommand("GetGrievanceTypeSP");
@@ -709,7 +700,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable GetSubGrievanceTypes(string GrievanceID)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // GrievanceID is sent as text even when it holds a numeric id. The returned rows are
@@ -730,7 +720,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable GetCPGRAMSCases(string GType)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             DbCommand Command = m_DataBase.GetStoredProcCommand("GetCPGRAMSCasesSP");
@@ -750,7 +739,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable SaveCaseReportReply(string AppID,string RegNo,string Request, string Response)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Logs the case report exchange with the same four values as the movement log, but in
@@ -774,7 +762,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable InsertRIData(string AppID, string Request,string Reply,string RegNo,string Status)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Stores one reply exchange together with the resulting status. The registration
@@ -819,7 +806,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable GetConfirmClosureList()
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Takes no parameters, so the procedure alone decides which closures are listed.
@@ -838,7 +824,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable InsertSRCData(string AppID, string Request, string Reply, string RegNo, string Status)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Takes the same five values as InsertRIData but writes them through InsertSRCDataSP.
@@ -882,7 +867,6 @@ namespace CitizenPortalLib.DAL
 
         internal DataTable SendReturnCases_GetLastAction(string Flag, string Param1)
         {
-            QueryBuilder objqb = new QueryBuilder();
             m_DataBase = Factory.Create(ConnectionString);
 
             // Calls the same case procedure with an extra @Param1. Its meaning depends on the Flag
